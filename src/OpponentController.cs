@@ -147,6 +147,7 @@ public class OpponentController : MonoBehaviour
 
 	public IEnumerator Shake(GameObject shakeObject, float shakeSpeed, Vector3 shakeRange, float shakeTime)
 	{
+		Vector3 shakeStart = shakeObject.transform.position;
 		float endTime = Time.time + shakeTime;
 
 		while (Time.time < endTime)
@@ -159,11 +160,12 @@ public class OpponentController : MonoBehaviour
 			yield return new WaitForFixedUpdate();
 		}
 
-		Camera.main.transform.position = startPosition;
+		shakeObject.transform.position = shakeStart;
 	}
 
 	public IEnumerator Shake(GameObject shakeObject, float shakeSpeed, Vector3 shakeRange, Vector3 multiplier, float shakeTime)
 	{
+		Vector3 shakeStart = shakeObject.transform.position;
 		float endTime = Time.time + shakeTime;
 
 		while (Time.time < endTime)
@@ -176,7 +178,7 @@ public class OpponentController : MonoBehaviour
 			yield return new WaitForFixedUpdate();
 		}
 
-		Camera.main.transform.position = startPosition;
+		shakeObject.transform.position = shakeStart;
 	}
 
 	void DisplayShadow()

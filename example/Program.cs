@@ -37,10 +37,10 @@ public static class Program {
 		Tap(cube9);
 		layers.Layer1(false);
 		Tap(cube8);
-		EasyTouch.Finger(0, true, new Vector3(), null);
-		EasyTouch.Finger(1, true, new Vector3(), null);
-		EasyTouch.Finger(0, false, new Vector3(), null);
-		Console.WriteLine($"red of cubes 8 and 9: {ColourOf(cube8).r}, {ColourOf(cube9).r}; markers: {Markers().Length}");
+		EasyTouch.Finger(0, true, default, null);
+		EasyTouch.Finger(1, true, default, null);
+		EasyTouch.Finger(0, false, default, null);
+		Console.WriteLine($"red: cube 8 {ColourOf(cube8).r}, cube 9 {ColourOf(cube9).r}; markers: {Markers().Length}");
 		examples.LoadExample("MultiLayers");
 	}
 
@@ -145,8 +145,8 @@ public static class Program {
 	public static Color ColourOf(GameObject shape) => shape.GetComponent<Renderer>().material.color;
 
 	public static void Tap(GameObject hit) {
-		EasyTouch.Finger(0, true, new Vector3(), hit);
-		EasyTouch.Finger(0, false, new Vector3(), hit);
+		EasyTouch.Finger(0, true, default, hit);
+		EasyTouch.Finger(0, false, default, hit);
 	}
 
 	public static FingerTouch[] Markers() => GameObject.FindObjectsOfType<FingerTouch>();

@@ -4,7 +4,7 @@ using Xunit;
 using static Program;
 
 public class GameTests {
-	static readonly Vector3 point = new Vector3(1, 2, 0);
+	static readonly Vector3 point = new(1, 2, 0);
 
 	[Fact]
 	public void TileShowsTheStoreState() {
@@ -54,8 +54,8 @@ public class GameTests {
 		Engine.Play(1.1f);
 		opponents[0].Shoot();
 		opponents[0].gameObject.SendMessage("Laser");
-		Assert.Equal("hero animator: t_death", Engine.said[2]);
-		Assert.Equal(-1, heroGO.transform.localScale.x);
+		Assert.Equal(new[] { "hero animator: t_death", "opponent 1 animator: t_idle" }, Engine.said[2..]);
+		Assert.True(opponents[0].muzzleFlashEffect.activeSelf && heroGO.transform.localScale.x == -1);
 		Engine.Play(2);
 		Assert.Equal(0, opponents[0].laserEffect.transform.position.x);
 		Assert.False(opponents[0].laserEffect.activeSelf || opponents[1].gameObject.activeSelf);
@@ -67,11 +67,12 @@ public class GameTests {
 		Game();
 		Engine.Play(1.1f);
 		var opponent = opponents[0];
+		var collider = opponent.GetComponent<BoxCollider>();
 		opponent.DestroyOpponent();
 		Engine.Play(0.1f);
-		Assert.False(opponent.GetComponent<BoxCollider>().enabled || !opponent.slicedController.gameObject.activeSelf);
+		Assert.True(!collider.enabled && opponent.slicedController.gameObject.activeSelf);
 		Engine.Play(3.2f);
-		Assert.True(opponent.GetComponent<BoxCollider>().enabled && !opponent.gameObject.activeSelf);
+		Assert.True(collider.enabled && !opponent.gameObject.activeSelf);
 		Engine.Play(1);
 		Assert.True(opponent.gameObject.activeSelf);
 	}

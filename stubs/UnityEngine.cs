@@ -22,8 +22,9 @@ namespace UnityEngine {
 			do {
 				Time.time += 0.02f;
 				Wake();
-				foreach (var b in Object.FindObjectsOfType<MonoBehaviour>()) if (started.Add(b)) Call(b, "Start");
-				foreach (var b in Object.FindObjectsOfType<MonoBehaviour>()) Call(b, "Update");
+				var live = Object.FindObjectsOfType<MonoBehaviour>();
+				foreach (var b in live) if (started.Add(b)) Call(b, "Start");
+				foreach (var b in live) Call(b, "Update");
 				foreach (var r in routines.ToArray()) if (routines.Contains(r) && Time.time >= r.at) Next(r);
 			} while (Time.time < end);
 		}

@@ -11,7 +11,7 @@ public class CubeSelect : MonoBehaviour {
 	}
 	
 	// Unsubscribe fonction to EasyTouch event
-	void OnDestroy(){
+	void OnDisable(){
 		EasyTouch.On_SimpleTap -= On_SimpleTap;
 	}
 	#endregion

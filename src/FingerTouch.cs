@@ -8,7 +8,7 @@ public class FingerTouch : MonoBehaviour {
 		EasyTouch.On_TouchUp += On_TouchUp;
 	}
 
-	void OnDestroy() {
+	void OnDisable() {
 		EasyTouch.On_TouchUp -= On_TouchUp;
 	}
 

@@ -12,7 +12,7 @@ public class MutliFingersScreenTouch : MonoBehaviour {
 	}
 	
 	// Unsubscribe fonction to EasyTouch event
-	void OnDestroy(){
+	void OnDisable(){
 		EasyTouch.On_TouchStart -= On_TouchStart;
 	}
 	#endregion

@@ -63,7 +63,7 @@ namespace UnityEngine {
 		public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
 		public static T[] FindObjectsOfType<T>() where T : Object => Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.comps).OfType<T>().ToArray();
 		public static void Destroy(GameObject g) {
-			foreach (var b in g.comps.OfType<MonoBehaviour>()) { Engine.Call(b, "OnDestroy"); Engine.Stop(b); }
+			foreach (var b in g.comps.OfType<MonoBehaviour>()) { Engine.Call(b, "OnDisable"); Engine.Call(b, "OnDestroy"); Engine.Stop(b); }
 			Engine.objects.Remove(g);
 		}
 	}

@@ -68,7 +68,7 @@ public class OpponentController : MonoBehaviour
 		muzzleFlashEffect.SetActive(true);
 		laserEffect.SetActive(true);
 
-		DG.Tweening.ShortcutExtensions.DOMoveX(laserEffect.transform, 0, 0.12f);
+		laserEffect.transform.DOMoveX(0, 0.12f);
 		// This wait matches the 0.12s tween, so the laser hides once it reaches x=0.
 		yield return new WaitForSeconds(0.12f);
 		AudioManager.instance.PlayBlaster();

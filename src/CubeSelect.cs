@@ -26,7 +26,7 @@ public class CubeSelect : MonoBehaviour {
 		if (gesture.pickedObject != null){
 			if ( gesture.pickedObject.name == "Cube"){
 				// rest the color of the old cube
-				ResteColor();
+				ResetColor();
 				
 				// Change the color of the cube
 				cube = gesture.pickedObject;
@@ -36,7 +36,7 @@ public class CubeSelect : MonoBehaviour {
 	}
 	
 	// Reset the color of the cube selected
-	private void ResteColor(){
+	private void ResetColor(){
 		if (cube !=null){
 			// Colour channels are given in 0–255 and scaled to Unity's 0–1 range.
 			cube.GetComponent<Renderer>().material.color = new Color( 60.0f/255, 143.0f/255, 201.0f/255);
